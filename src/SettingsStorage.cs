@@ -18,7 +18,7 @@ public class SettingsStorage : MonoBehaviour
     public void Save_satings()
     {
         Directory.CreateDirectory(path_fail);
-        File.WriteAllText(path_fail + "\\" + fileName, satingsf.tojson());
+        File.WriteAllText(path_fail + Path.DirectorySeparatorChar + fileName, satingsf.tojson());
     }
 
     /// <summary>
@@ -26,8 +26,8 @@ public class SettingsStorage : MonoBehaviour
     /// </summary>
     public void lood_Save()
     {
-        string path = path_fail + "\\" + fileName;
-        if (File.Exists(path_fail + "\\" + fileName))
+        string path = path_fail + Path.DirectorySeparatorChar + fileName;
+        if (File.Exists(path_fail + Path.DirectorySeparatorChar + fileName))
         {
             using (StreamReader sr = new StreamReader(path))
             {
@@ -49,7 +49,7 @@ public class SettingsStorage : MonoBehaviour
     /// </summary>
     private void Awake()
     {
-        path_Appdata = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData) + "\\";
+        path_Appdata = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData) + Path.DirectorySeparatorChar;
         path_fail = path_Appdata + "Age of Energy War of Factions";
 
         lood_Save();
