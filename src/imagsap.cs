@@ -9,7 +9,11 @@ public class imagsap : imagpass
     [SerializeField] protected List<imagpass> Group1;
     [SerializeField] protected List<imagpass> Group2;
     [SerializeField] protected List<imagpass> Group3;
-    bool perexod = true;
+    // Sets the field that Unit_Controll reads through imagpass, so an imagsap always opens a submenu.
+    void Awake()
+    {
+        perexod = true;
+    }
 
 
     /// <summary>
