@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -31,13 +32,13 @@ public class material_drow : MonoBehaviour
     void Update()
     {
         Material = resources.get_Material();
-        // Reference comparison: the dictionary from resources is the same object each frame, so
-        // after the first frame changes in value do not trigger a redraw.
-        if (gr_Material != Material)
+        // Compared by value with a copy taken at the last redraw, since resources hands out its live
+        // dictionary.
+        if (gr_Material == null || !gr_Material.SequenceEqual(Material))
         {
             Update_element(Material);
             Update_size();
-            gr_Material = Material;
+            gr_Material = new Dictionary<string, int>(Material);
         }
     }
     void Update_size() {
