@@ -108,7 +108,7 @@ public class Unit_Controll : MonoBehaviour
                         Vector2 count = new Vector2(uni.Count % 4, uni.Count / 4 * 4);
                         for (int i = 0; i < uni.Count; i++)
                         {
-                            if (i<=count.y)
+                            if (i<count.y)
                                 uni[i].GetComponent<pathunit>().Brain.Go(gfg.point + new Vector3((i % 4 - 2), 0f, (i / 4)) * 2,shift);
                             else
                                 uni[i].GetComponent<pathunit>().Brain.Go(gfg.point + new Vector3(i % 4 - count.x* 3f/4f, 0f, (i / 4)) * 2, shift);
