@@ -10,7 +10,12 @@ public class pathunit : MonoBehaviour
     public imagsap imagsap;
     public TeamInfo teme;
 
+    /// <summary>
+    /// Takes the unit out of the player's lists, as Unit_Controll.RemoveUnit does, and destroys it.
+    /// </summary>
     public void Kill()
     {
+        GameObject.Find("player").GetComponent<Unit_Controll>().RemoveUnit(gameObject);
+        Destroy(gameObject);
     }
 }
