@@ -14,7 +14,7 @@ using Xunit;
 /// <summary>
 /// Each job through the host's scenes, driven by the host's input lines.
 /// </summary>
-public class Jobs
+public class Jobs : IDisposable
 {
     readonly string config = Directory.CreateTempSubdirectory().FullName;
 
@@ -26,6 +26,8 @@ public class Jobs
         Input.mousePosition = new Vector3(960, 540);
         Screen.SetResolution(1920, 1080, true);
     }
+
+    public void Dispose() => Directory.Delete(config, true);
 
     internal static void Play(params string[] lines)
     {
