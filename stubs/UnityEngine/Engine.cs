@@ -164,17 +164,18 @@ namespace UnityEngine
         /// </summary>
         internal float Distance(Ray ray)
         {
+            Vector3 lo = min, hi = max;
             float near = 0, far = float.PositiveInfinity;
             for (int i = 0; i < 3; i++)
             {
                 float o = ray.origin[i], d = ray.direction[i];
                 if (d == 0)
                 {
-                    if (o < min[i] || o > max[i])
+                    if (o < lo[i] || o > hi[i])
                         return float.PositiveInfinity;
                     continue;
                 }
-                float a = (min[i] - o) / d, b = (max[i] - o) / d;
+                float a = (lo[i] - o) / d, b = (hi[i] - o) / d;
                 near = Math.Max(near, Math.Min(a, b));
                 far = Math.Min(far, Math.Max(a, b));
             }
