@@ -18,8 +18,12 @@ public class satings_save : MonoBehaviour
     /// </summary>
     public void Save_satings()
     {
-        satings.horizontal = horizontal.text;
-        satings.vertical = vertical.text;
+        // Width and height are kept only when both are whole numbers, as lood_screen parses them.
+        if (int.TryParse(horizontal.text, out _) && int.TryParse(vertical.text, out _))
+        {
+            satings.horizontal = horizontal.text;
+            satings.vertical = vertical.text;
+        }
         satings.speed_move = speed_move.value;
         satings.speed_zoom = speed_zoom.value;
         satings.full_screen = full_screen.isOn;

@@ -77,6 +77,10 @@ public class Jobs : IDisposable
         Assert.Equal("2", GameObject.Find("speed_move label").GetComponent<Text>().text);
         Assert.Equal((800, 600, false), (Screen.width, Screen.height, Screen.fullScreen));
         Assert.Contains("\"speed_move\":2", File.ReadAllText(Path.Combine(config, "Age of Energy War of Factions", "satings.json")));
+        // A width that is not a number is not saved.
+        Play("set horizontal abc", "click satings Save_satings");
+        Assert.Equal((800, 600, false), (Screen.width, Screen.height, Screen.fullScreen));
+        Assert.Contains("\"horizontal\":\"800\"", File.ReadAllText(Path.Combine(config, "Age of Energy War of Factions", "satings.json")));
         Screen.SetResolution(1, 1, true);
         Play("click satings Exit");
         Assert.NotNull(GameObject.Find("launch"));
