@@ -5,15 +5,17 @@ public class construction_area : MonoBehaviour
     private int trye;
     private void OnCollisionEnter(Collision collision)
     {
-        // Throws if the colliding object has no pathunit.
-        if (collision.collider.GetComponent<pathunit>().teme.type==1)
+        // Objects without a pathunit, such as the ground, are not counted.
+        pathunit unit = collision.collider.GetComponent<pathunit>();
+        if (unit != null && unit.teme.type==1)
             trye++;
         print(trye);
     }
 
     private void OnCollisionExit(Collision collision)
     {
-        if (collision.collider.GetComponent<pathunit>().teme.type == 1)
+        pathunit unit = collision.collider.GetComponent<pathunit>();
+        if (unit != null && unit.teme.type == 1)
             trye--;
         print(trye);
     }

@@ -250,6 +250,17 @@ public class Jobs : IDisposable
         Assert.Equal(1, Field<int>(area, "trye"));
         Play("mouse 960 540", "press 1", "release 1", "wait 150");
         Assert.Equal(0, Field<int>(area, "trye"));
+        // Lowered onto the ground, which has no pathunit, it counts nothing and throws nothing.
+        StringWriter log = new StringWriter();
+        TextWriter output = Console.Out;
+        Console.SetOut(log);
+        area.transform.position = new Vector3(12, 0.5f, 0);
+        Play("wait 2");
+        area.transform.position = new Vector3(12, 1, 0);
+        Play("wait 2");
+        Console.SetOut(output);
+        Assert.DoesNotContain("Exception", log.ToString());
+        Assert.Equal(0, Field<int>(area, "trye"));
     }
 
     [Fact]
