@@ -35,6 +35,12 @@ public class UnitBehaviour : MonoBehaviour
         print(requests[0].get_type_request());
         if (requests[0].get_type_request() == 2) {
             GameObject Object = requests[0].get_Object();
+            // A destroyed target ends the follow request.
+            if (Object == null)
+            {
+                requests.Remove(requests[0]);
+                return;
+            }
             // Stops stopDistance short of the target along the line between them.
             nedohod = (Object.transform.position - transform.position).normalized * stopDistance;
             if (requests[0].get_type_request() == 2)
@@ -51,8 +57,8 @@ public class UnitBehaviour : MonoBehaviour
             {
                 Agent.SetDestination(requests[0].get_Vector());
                 print(Mathf.Abs((transform.position - requests[0].get_Vector()).magnitude));
-                // A point move finishes within 0.8 units; follow requests never leave the queue by
-                // themselves.
+                // A point move finishes within 0.8 units; a follow request leaves the queue only when
+                // its target is destroyed.
                 if (Mathf.Abs((transform.position - requests[0].get_Vector()).magnitude) < 0.8)
                     requests.Remove(requests[0]);
             }

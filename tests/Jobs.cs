@@ -264,15 +264,20 @@ public class Jobs : IDisposable
     }
 
     [Fact]
-    public void A_unit_killed_by_damage_leaves_the_players_lists_and_the_scene()
+    public void A_unit_killed_by_damage_leaves_the_players_lists_and_the_scene_and_its_followers_go_on()
     {
         Host.Load("Game");
         Select(940, 1060);
-        GameObject unit = GameObject.Find("builder1");
+        Play("hold Q", "free Q", "mouse 1040 540", "press 0", "release 0", "hold LeftShift", "mouse 960 740", "press 1", "release 1", "free LeftShift");
+        GameObject unit = GameObject.Find("builder3");
         typeof(Health).GetMethod("Damage", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(unit.GetComponent<Health>(), new object[] { 10 });
         Play("wait 1");
-        Assert.Null(GameObject.Find("builder1"));
+        Assert.Null(GameObject.Find("builder3"));
         Assert.DoesNotContain(unit, Player.OwnedUnits);
-        Assert.Equal(new[] { "builder2", "builder3" }, Selected);
+        Assert.Equal(new[] { "builder1", "builder2" }, Selected);
+        // The follow order on the dead unit ends and the queued move goes on.
+        Play("wait 200");
+        Assert.Empty(Orders("builder1"));
+        Assert.Equal(10, At("builder1").z, 3);
     }
 }
