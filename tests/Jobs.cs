@@ -73,14 +73,15 @@ public class Jobs : IDisposable
         Host.Load("satings");
         Assert.Equal("1920", GameObject.Find("horizontal").GetComponent<InputField>().text);
         Assert.Equal("1", GameObject.Find("speed_zoom label").GetComponent<Text>().text);
+        string file = Path.Combine(config, "Age of Energy War of Factions", "satings.json");
         Play("set horizontal 800", "set vertical 600", "set speed_move 2", "set full_screen false", "click satings Save_satings");
         Assert.Equal("2", GameObject.Find("speed_move label").GetComponent<Text>().text);
         Assert.Equal((800, 600, false), (Screen.width, Screen.height, Screen.fullScreen));
-        Assert.Contains("\"speed_move\":2", File.ReadAllText(Path.Combine(config, "Age of Energy War of Factions", "satings.json")));
+        Assert.Contains("\"speed_move\":2", File.ReadAllText(file));
         // A width that is not a number is not saved.
         Play("set horizontal abc", "click satings Save_satings");
         Assert.Equal((800, 600, false), (Screen.width, Screen.height, Screen.fullScreen));
-        Assert.Contains("\"horizontal\":\"800\"", File.ReadAllText(Path.Combine(config, "Age of Energy War of Factions", "satings.json")));
+        Assert.Contains("\"horizontal\":\"800\"", File.ReadAllText(file));
         Screen.SetResolution(1, 1, true);
         Play("click satings Exit");
         Assert.NotNull(GameObject.Find("launch"));
