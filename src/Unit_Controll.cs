@@ -36,9 +36,9 @@ public class Unit_Controll : MonoBehaviour
     {
         uni.Remove(dell);
         OwnedUnits.Remove(dell);
-        destroi om = dell.GetComponent<destroi>();
-        if (om != null) {
-            om.destroiALL();
+        destroi destroi = dell.GetComponent<destroi>();
+        if (destroi != null) {
+            destroi.destroiALL();
         }
         
     }
@@ -99,7 +99,7 @@ public class Unit_Controll : MonoBehaviour
             if (Input.GetMouseButtonDown(1) || Input.GetMouseButtonDown(0) && atac ) 
             {
                 R = Camera.main.ScreenPointToRay(Input.mousePosition);
-                if (Physics.Raycast(R, out RaycastHit gfg))
+                if (Physics.Raycast(R, out RaycastHit hit))
                 {
                     if (Input.GetMouseButtonDown(1))
                     {
@@ -109,18 +109,18 @@ public class Unit_Controll : MonoBehaviour
                         for (int i = 0; i < uni.Count; i++)
                         {
                             if (i<count.y)
-                                uni[i].GetComponent<pathunit>().Brain.Go(gfg.point + new Vector3((i % 4 - 2), 0f, (i / 4)) * 2,shift);
+                                uni[i].GetComponent<pathunit>().Brain.Go(hit.point + new Vector3((i % 4 - 2), 0f, (i / 4)) * 2,shift);
                             else
-                                uni[i].GetComponent<pathunit>().Brain.Go(gfg.point + new Vector3(i % 4 - count.x* 3f/4f, 0f, (i / 4)) * 2, shift);
+                                uni[i].GetComponent<pathunit>().Brain.Go(hit.point + new Vector3(i % 4 - count.x* 3f/4f, 0f, (i / 4)) * 2, shift);
 
 
                         }
                     }
-                    else if (!isin(gfg.collider.gameObject, zapr))
+                    else if (!isin(hit.collider.gameObject, zapr))
                     {
                         for (int i = 0; i < uni.Count; i++)
                         {
-                            uni[i].GetComponent<pathunit>().Brain.Go(gfg.collider.gameObject,shift);
+                            uni[i].GetComponent<pathunit>().Brain.Go(hit.collider.gameObject,shift);
                         }
                     }
 
@@ -143,35 +143,35 @@ public class Unit_Controll : MonoBehaviour
     /// </summary>
     List<List<Texture2D>> imagsaps_to_Texture2d(imagpass at)
     {
-        var GAS = at.GetGroups();
-        List<List<Texture2D>> GAS1 = new List<List<Texture2D>>();
-        List<Texture2D> GAS3;
+        var groups = at.GetGroups();
+        List<List<Texture2D>> textures = new List<List<Texture2D>>();
+        List<Texture2D> row;
         for (int i = 0; i < 3; i++)
         {
-            GAS3 = new List<Texture2D>();
+            row = new List<Texture2D>();
             for (int j = 0; j < 4; j++)
             {
-                if ((GAS.Count-1) >= i)
+                if ((groups.Count-1) >= i)
                 {
-                    if ((GAS[i].Count-1) >= j)
+                    if ((groups[i].Count-1) >= j)
                     {
-                        if (GAS[i][j] != null)
+                        if (groups[i][j] != null)
                         {
-                            GAS3.Add(GAS[i][j].imag);
+                            row.Add(groups[i][j].imag);
                             
                         }
                         else
-                            GAS3.Add(nonese);
+                            row.Add(nonese);
                     }
                     else
-                        GAS3.Add(nonese);
+                        row.Add(nonese);
                 }
                 else
-                    GAS3.Add(nonese);
+                    row.Add(nonese);
             }
-            GAS1.Add(GAS3);
+            textures.Add(row);
         }
-        return GAS1;
+        return textures;
     }
     private void nawkC()
     {
@@ -202,7 +202,7 @@ public class Unit_Controll : MonoBehaviour
                         if (!_imagsaps.perexod)
                         {
                             put.Remove(put.Length - 1, 1);
-                            _imagsaps.do_nawok(uni[0], (put).ToString());
+                            _imagsaps.do_nawok(uni[0], put.ToString());
                             // Resetting the count makes the next frame return to the root menu.
                             _GCount = 0;
                         }
@@ -219,30 +219,30 @@ public class Unit_Controll : MonoBehaviour
         // corner that misses keeps its previous value.
         R = Camera.main.ScreenPointToRay(new Vector3(0,0));
         Debug.DrawRay(R.origin, R.direction*100);
-        if (Physics.Raycast(R, out RaycastHit l))
+        if (Physics.Raycast(R, out RaycastHit hit))
         {
-            xy = Map.WorldToMap(l.point);
+            xy = Map.WorldToMap(hit.point);
         }
 
         R = Camera.main.ScreenPointToRay(CanvasV);
         Debug.DrawRay(R.origin, R.direction * 100);
-        if (Physics.Raycast(R, out l))
+        if (Physics.Raycast(R, out hit))
         {
-            wh = Map.WorldToMap(l.point);
+            wh = Map.WorldToMap(hit.point);
         }
 
         R = Camera.main.ScreenPointToRay(new Vector3(CanvasV.x, 0f));
         Debug.DrawRay(R.origin, R.direction * 100);
-        if (Physics.Raycast(R, out l))
+        if (Physics.Raycast(R, out hit))
         {
-            wy = Map.WorldToMap(l.point);
+            wy = Map.WorldToMap(hit.point);
         }
 
         R = Camera.main.ScreenPointToRay(new Vector3(0f, CanvasV.y));
         Debug.DrawRay(R.origin, R.direction * 100);
-        if (Physics.Raycast(R, out l))
+        if (Physics.Raycast(R, out hit))
         {
-            xh = Map.WorldToMap(l.point);
+            xh = Map.WorldToMap(hit.point);
         }
         // The whole map is cleared each frame before the outline and markers are drawn.
         Map.FillMap(new Color(0f, 0f, 0f, 0f));
@@ -308,7 +308,7 @@ public class Unit_Controll : MonoBehaviour
             {
                 flag_activate_unit_select = false;
                 RT.sizeDelta = new Vector2(0, 0);
-                Rect RTW = new Rect(Star1, p);
+                Rect selection = new Rect(Star1, p);
                 // Without Shift a new selection replaces the old one; with Shift units are added
                 // and not duplicated.
                 if (!Input.GetKey(KeyCode.LeftShift))
@@ -321,7 +321,7 @@ public class Unit_Controll : MonoBehaviour
                 {
                     sm = OwnedUnits[i];
                     sme = Camera.main.WorldToScreenPoint(sm.transform.position);
-                    if (RTW.Contains(sme) && !uni.Contains(sm))
+                    if (selection.Contains(sme) && !uni.Contains(sm))
                     {
                         uni.Add(sm);
                     }
@@ -330,26 +330,25 @@ public class Unit_Controll : MonoBehaviour
         }
         else {
             R = Camera.main.ScreenPointToRay(Input.mousePosition);
-            if (Physics.Raycast(R, out RaycastHit gfg))
+            if (Physics.Raycast(R, out RaycastHit hit))
             {
-                Vector2 xz = Vector2xz(gfg.point);
+                Vector2 xz = Vector2xz(hit.point);
                 // Position snaps to whole units on x and z and is lifted by half its height so it
                 // rests on the hit point.
-                bilder.transform.position = new Vector3((int)xz.x, gfg.point.y + bilder.transform.localScale.y / 2, (int)xz.y);
+                bilder.transform.position = new Vector3((int)xz.x, hit.point.y + bilder.transform.localScale.y / 2, (int)xz.y);
                 if (Input.GetMouseButtonDown(0) && shift)
                 { 
                     // Shift-click places a copy and keeps the preview for further placements.
-                    GameObject oo=Instantiate(bilder);
-                    oo.GetComponent<MeshRenderer>().material.color = color;
-                    unit.response(oo, shift);
+                    GameObject site = Instantiate(bilder);
+                    site.GetComponent<MeshRenderer>().material.color = color;
+                    unit.response(site, shift);
                     print(1);
                 }
                 if (Input.GetMouseButtonDown(0) && !shift)
                 {
                     // A plain click hands over the preview itself and leaves placement mode.
-                    GameObject oo = bilder;
-                    oo.GetComponent<MeshRenderer>().material.color = color;
-                    unit.response(oo, shift);
+                    bilder.GetComponent<MeshRenderer>().material.color = color;
+                    unit.response(bilder, shift);
                     print(0);
                     bilder = null;
                 }
