@@ -46,11 +46,11 @@ public class MiniMap_controler : MonoBehaviour
     }
     public void DrawLine(Vector2 start, Vector2 finih, Color Color)
     {
-        Vector2 an = (finih - start);
-        Vector2 normales = an.normalized;
+        Vector2 segment = finih - start;
+        Vector2 normales = segment.normalized;
         // normales has length 1 for a nonzero vector, so d is the segment length; half-pixel steps
         // leave no gaps.
-        float d = an.magnitude / normales.magnitude;
+        float d = segment.magnitude / normales.magnitude;
         for (float i = 0; i < d; i += 0.5f)
         {
             u.SetPixel(Mathf.FloorToInt(normales.x * i + start.x), Mathf.FloorToInt(normales.y * i + start.y), Color);

@@ -34,20 +34,20 @@ public class UnitBehaviour : MonoBehaviour
     {
         print(requests[0].get_type_request());
         if (requests[0].get_type_request() == 2) {
-            GameObject Object = requests[0].get_Object();
+            GameObject target = requests[0].get_Object();
             // A destroyed target ends the follow request.
-            if (Object == null)
+            if (target == null)
             {
                 requests.Remove(requests[0]);
                 return;
             }
             // Stops stopDistance short of the target along the line between them.
-            nedohod = (Object.transform.position - transform.position).normalized * stopDistance;
+            nedohod = (target.transform.position - transform.position).normalized * stopDistance;
             if (requests[0].get_type_request() == 2)
             {
-                if ((Object.transform.position - transform.position).magnitude > stopDistance)
+                if ((target.transform.position - transform.position).magnitude > stopDistance)
                 {
-                    Agent.SetDestination(Object.transform.position - nedohod);
+                    Agent.SetDestination(target.transform.position - nedohod);
                 }
             }
         }

@@ -22,27 +22,27 @@ public class imagsap : imagpass
     /// </summary>
     public override List<List<imagpass>> GetGroups()
     {
-        List<List<imagpass>> BTD = new List<List<imagpass>>();
+        List<List<imagpass>> groups = new List<List<imagpass>>();
         List<imagpass> list = new List<imagpass>();
 
         for (int i = 0; i < Group1.Count; i++)
         {
             list.Add(Group1[i]);
         }
-        BTD.Add(list);
+        groups.Add(list);
         list = new List<imagpass>();
         for (int i = 0; i < Group2.Count; i++)
         {
             list.Add(Group2[i]);
         }
-        BTD.Add(list);
+        groups.Add(list);
         list = new List<imagpass>();
         for (int i = 0; i < Group3.Count; i++)
         {
             list.Add(Group3[i]);
         }
-        BTD.Add(list);
-        return BTD;
+        groups.Add(list);
+        return groups;
     }
 
 }

@@ -43,10 +43,10 @@ public class material_drow : MonoBehaviour
     }
     void Update_size() {
         // Example: three lines of height 30 give 30*3+10 = 100.
-        float size = sizey * texts.Count + 10;
-        this.size.sizeDelta = new Vector2(this.size.sizeDelta.x, size);
+        float height = sizey * texts.Count + 10;
+        this.size.sizeDelta = new Vector2(this.size.sizeDelta.x, height);
         // Shifts the panel down by half its height so its top edge stays fixed while it grows.
-        this.size.anchoredPosition = new Vector2(this.size.anchoredPosition.x, -size / 2f);
+        this.size.anchoredPosition = new Vector2(this.size.anchoredPosition.x, -height / 2f);
     }
     void Update_element(Dictionary<string, int> Dicthionary)
     {
@@ -59,11 +59,11 @@ public class material_drow : MonoBehaviour
             }
             else
             {
-                GameObject AA= Instantiate(text);
-                AA.transform.SetParent(gameObject.transform);
+                GameObject line = Instantiate(text);
+                line.transform.SetParent(gameObject.transform);
                 // New lines stack down from the template by one line height each.
-                AA.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, -sizey * i) + RectTransform2.anchoredPosition;
-                texts.Add(AA.GetComponent<Text>());
+                line.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, -sizey * i) + RectTransform2.anchoredPosition;
+                texts.Add(line.GetComponent<Text>());
                 texts[i].text = item.Key + ": " + item.Value;
             }
             i++;

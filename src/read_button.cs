@@ -15,9 +15,9 @@ public class read_button : MonoBehaviour
     {
         if (is_set == true)
         {
-            foreach(set_value so in sat_values)
+            foreach(set_value delegat in sat_values)
             {
-                so(last_pressed);
+                delegat(last_pressed);
             }
             is_set = false;
         }
