@@ -81,11 +81,11 @@ public class CAMERA_WASD : MonoBehaviour
     private Vector2[,] forbidden_mouse_area;
     private bool NoMenu()
     {
-        Vector2 mouaspets = Input.mousePosition;
+        Vector2 mouse = Input.mousePosition;
         // Length counts every element of the 4x2 array, so halving it gives the number of strips.
         for (int i = 0; i < forbidden_mouse_area.Length/2; i++)
         {
-            if (forbidden_mouse_area[i, 0].x <= mouaspets.x && mouaspets.x <= forbidden_mouse_area[i, 1].x && forbidden_mouse_area[i, 0].y <= mouaspets.y && mouaspets.y <= forbidden_mouse_area[i, 1].y)
+            if (forbidden_mouse_area[i, 0].x <= mouse.x && mouse.x <= forbidden_mouse_area[i, 1].x && forbidden_mouse_area[i, 0].y <= mouse.y && mouse.y <= forbidden_mouse_area[i, 1].y)
             {
                 return false;
             }
