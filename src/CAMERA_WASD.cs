@@ -56,7 +56,7 @@ public class CAMERA_WASD : MonoBehaviour
         }
         // Scrolling up raises zoomBL and shrinks the size: zoomBL 7 gives 13, zoomBL -7 gives 27.
         Camera.orthographicSize = 20 - zoomBL;
-        transform.position += (new Vector3(0f, 0f, 0f) + nap1) * Time.deltaTime * speed;  //камера
+        transform.position += nap1 * Time.deltaTime * speed;  //камера
 
     }
     [SerializeField]

@@ -27,7 +27,7 @@ public class SettingsStorage : MonoBehaviour
     public void lood_Save()
     {
         string path = path_fail + Path.DirectorySeparatorChar + fileName;
-        if (File.Exists(path_fail + Path.DirectorySeparatorChar + fileName))
+        if (File.Exists(path))
         {
             using (StreamReader sr = new StreamReader(path))
             {

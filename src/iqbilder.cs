@@ -78,7 +78,7 @@ public class iqbilder : UnitBehaviour
     }
     public override void nawk_onmenu(string word)
     {
-        List<string> a = new List<string>(word.Split('_'));
+        string[] a = word.Split('_');
         // Expects paths like "bild_N", where N indexes main.
         if (a[0] == "bild")
         {
