@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class CAMERA_WASD : MonoBehaviour
 {
-    private Vector3 nap1 = new Vector3(0, 0, 0);
+    private Vector3 nap1 = Vector3.zero;
     private float moveHorizontal;
     private float moveVertical;
     [SerializeField]

@@ -27,7 +27,7 @@ public class MiniMap_controler : MonoBehaviour
         {
             for (int j = 0; j < w; j++)
             {
-                u.SetPixel(i, j, new Color(0, 0, 0, 0));
+                u.SetPixel(i, j, Color.clear);
             }
         }
         u.Apply();

@@ -74,7 +74,7 @@ public class Unit_Controll : MonoBehaviour
         return false;
     }
     GameObject sm;
-    Vector2 sme,p= new Vector2(0,0);
+    Vector2 sme,p= Vector2.zero;
     /// <summary>
     /// Selection runs before the minimap and button refresh, so both see this frame's selection.
     /// </summary>
@@ -217,7 +217,7 @@ public class Unit_Controll : MonoBehaviour
     private void drow_XYWH() {
         // Casts rays through the four screen corners to find the ground area seen by the camera; a
         // corner that misses keeps its previous value.
-        R = Camera.main.ScreenPointToRay(new Vector3(0,0));
+        R = Camera.main.ScreenPointToRay(Vector3.zero);
         Debug.DrawRay(R.origin, R.direction*100);
         if (Physics.Raycast(R, out RaycastHit hit))
         {
@@ -245,11 +245,11 @@ public class Unit_Controll : MonoBehaviour
             xh = Map.WorldToMap(hit.point);
         }
         // The whole map is cleared each frame before the outline and markers are drawn.
-        Map.FillMap(new Color(0f, 0f, 0f, 0f));
-        Map.DrawLine(xy, xh, new Color(1, 1, 1, 1));
-        Map.DrawLine(wh, xh, new Color(1, 1, 1, 1));
-        Map.DrawLine(wh, wy, new Color(1, 1, 1, 1));
-        Map.DrawLine(wy, xy, new Color(1, 1, 1, 1));
+        Map.FillMap(Color.clear);
+        Map.DrawLine(xy, xh, Color.white);
+        Map.DrawLine(wh, xh, Color.white);
+        Map.DrawLine(wh, wy, Color.white);
+        Map.DrawLine(wy, xy, Color.white);
         for (int i = 0; i< OwnedUnits.Count; i++)
         {
             // 2x2 marker centred on the unit's minimap position.
@@ -307,7 +307,7 @@ public class Unit_Controll : MonoBehaviour
             if (Input.GetMouseButtonUp(0) && !atac && flag_activate_unit_select)
             {
                 flag_activate_unit_select = false;
-                RT.sizeDelta = new Vector2(0, 0);
+                RT.sizeDelta = Vector2.zero;
                 Rect selection = new Rect(Star1, p);
                 // Without Shift a new selection replaces the old one; with Shift units are added
                 // and not duplicated.

@@ -62,7 +62,7 @@ public class iqbilder : UnitBehaviour
         }
         if ((bild_on.transform.position - transform.position).magnitude <= bild_on.transform.localScale.x + 0.2f)
         {
-            bild_on.GetComponent<MeshRenderer>().material.color = new Color(1f, 1f, 1f, 1f);
+            bild_on.GetComponent<MeshRenderer>().material.color = Color.white;
             wait=bild_on.GetComponent<wait_tobild>();
             wait.suter = true;
             if (wait.isdone())

@@ -15,6 +15,7 @@ namespace UnityEngine
             this.y = y;
         }
 
+        public static Vector2 zero => new Vector2(0, 0);
         public float magnitude => MathF.Sqrt(x * x + y * y);
         public Vector2 normalized => magnitude > 1e-5f ? this / magnitude : new Vector2(0, 0);
 
@@ -68,6 +69,9 @@ namespace UnityEngine
             this.b = b;
             this.a = a;
         }
+
+        public static Color white => new Color(1, 1, 1, 1);
+        public static Color clear => new Color(0, 0, 0, 0);
 
         public override string ToString() => Invariant($"RGBA({r:0.##}, {g:0.##}, {b:0.##}, {a:0.##})");
     }
