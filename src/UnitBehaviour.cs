@@ -43,12 +43,9 @@ public class UnitBehaviour : MonoBehaviour
             }
             // Stops stopDistance short of the target along the line between them.
             nedohod = (target.transform.position - transform.position).normalized * stopDistance;
-            if (requests[0].get_type_request() == 2)
+            if ((target.transform.position - transform.position).magnitude > stopDistance)
             {
-                if ((target.transform.position - transform.position).magnitude > stopDistance)
-                {
-                    Agent.SetDestination(target.transform.position - nedohod);
-                }
+                Agent.SetDestination(target.transform.position - nedohod);
             }
         }
         else
